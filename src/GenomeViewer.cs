@@ -87,6 +87,10 @@ namespace PhenoToGeno_Browser
           
             comboBox_ref.Text = Form_main.reference_table;
             select_chromosome = null;
+            // A new viewer starts with no window loaded, so its first zoom loads the reads.
+            bamfile_start_position = 0;
+            bamfile_end_position = 3000;
+            s_info.Clear();
             Activate();
         }
         
@@ -137,7 +141,7 @@ namespace PhenoToGeno_Browser
             int referecen_end = (txEnd + X) / 500000 + 1;
             
 
-            MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection("data source=203.0.113.10; database=phenotogenobrowser; user Id=<db-user>; password=<db-password>");
+            MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Form_main.connection_string);
             conn.Open();
 
             string query = "select sequence from " + Form_main.reference_sequnce_table + " where chrom = @chrom and countChr >= @countStart and countChr <= @countEnd;";
@@ -504,7 +508,7 @@ namespace PhenoToGeno_Browser
             if (scale >= (trackBar.Maximum - 11) && readToolTip)
             {
                 double mouse_x = position + (double)e.X / (pictureBox_Read.Width / (double)panel_length);
-                IEnumerable<Sequence_info> seq_info = Form_main.s_info.Where(seq => seq.Pos <= mouse_x && seq.RefEndPos >= mouse_x && seq.Chr.Equals(selected_chromosome_bam));
+                IEnumerable<Sequence_info> seq_info = s_info.Where(seq => seq.Pos <= mouse_x && seq.RefEndPos >= mouse_x && seq.Chr.Equals(selected_chromosome_bam));
 
                 // The hit test treats read rows as 15 pixels apart and 10 pixels high, counted
                 // from row wheel, so row 3 with wheel 1 covers y 30 to 40. When several reads
@@ -571,7 +575,7 @@ namespace PhenoToGeno_Browser
                 // gives chromosome and start.
                 if (!int.TryParse(textBox_position.Text.Replace(",", "").ToString(), out output))
                 {
-                    MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection("data source=203.0.113.10; database=phenotogenobrowser; user Id=<db-user>; password=<db-password>");
+                    MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Form_main.connection_string);
                     conn.Open();
 
                     string query = "select txStart, chrom from " + Form_main.reference_table + " where name2=@name2;";
