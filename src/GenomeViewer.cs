@@ -609,6 +609,9 @@ namespace PhenoToGeno_Browser
         private void PictureBox_Read_MouseHover(object sender, EventArgs e)
         {
             readToolTip = true;
+            // Under Mono the wheel goes to the focused control, so the panel under the cursor
+            // takes the focus.
+            pictureBox_Read.Focus();
         }
 
         private void PictureBox_Read_MouseLeave(object sender, EventArgs e)
@@ -620,6 +623,7 @@ namespace PhenoToGeno_Browser
         private void PictureBox_Gene_MouseHover(object sender, EventArgs e)
         {
             this.pictureBox_Gene.MouseMove += PictureBox_Gene_MouseMove;
+            pictureBox_Gene.Focus();
         }
 
         private void PictureBox_Gene_MouseMove(object sender, MouseEventArgs e)
