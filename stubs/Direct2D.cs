@@ -15,8 +15,9 @@ namespace SharpDX.Direct2D1
         public Bitmap CreateSurface(IntPtr handle, int width, int height)
         {
             Bitmap surface = new Bitmap(width, height);
-            Control.FromHandle(handle).BackgroundImage = surface;
-            Control.FromHandle(handle).BackgroundImageLayout = ImageLayout.None;
+            Control control = Control.FromHandle(handle);
+            control.BackgroundImage = surface;
+            control.BackgroundImageLayout = ImageLayout.None;
             return surface;
         }
 
