@@ -110,9 +110,13 @@ namespace PhenoToGeno_Browser
 
                 // center is set after the chromosome text so this position wins over the center a
                 // chromosome change sets. Setting trackBar.Value to Maximum zooms fully in through
-                // TrackBar_ValueChanged when the value changes.
+                // TrackBar_ValueChanged; at Maximum already no ValueChanged is raised, so it is called
+                // here.
                 center = position;
-                trackBar.Value = trackBar.Maximum;
+                if (trackBar.Value == trackBar.Maximum)
+                    TrackBar_ValueChanged(trackBar, EventArgs.Empty);
+                else
+                    trackBar.Value = trackBar.Maximum;
         }
 
         public static void ref_seek(string chr, int txStart, int txEnd)
@@ -162,8 +166,11 @@ namespace PhenoToGeno_Browser
             }
             ref_buffer = builder.ToString().ToCharArray();
             reader.Close();
+            conn.Close();
 
             Bio.IO.BAM.BAMParser parser = new Bio.IO.BAM.BAMParser();
+            // s_info holds this load alone, with the rows it packs.
+            s_info.Clear();
             pos = new System.Collections.Generic.List<int>();
 
             Bio.IO.SAM.SequenceAlignmentMap sam = Bio.IO.BAM.BAMParserExtensions.ParseRange(parser, bamList.GetFile_name(), selected_chromosome_bam, txStart, txEnd);
@@ -206,6 +213,8 @@ namespace PhenoToGeno_Browser
                         case '*':
                             break;
                         case 'M':
+                        case '=':
+                        case 'X':
                             for (int a = start_position; a < Convert.ToInt32(value) + start_position; a++)
                                 sb.Append(str[a]);
                             start_position += Convert.ToInt32(value);
@@ -222,6 +231,7 @@ namespace PhenoToGeno_Browser
                             value = null;
                             break;
                         case 'D':
+                        case 'N':
                             for (int k = 0; k < Convert.ToInt32(value); k++)
                             {
                                 sb.Append('-');
@@ -233,9 +243,10 @@ namespace PhenoToGeno_Browser
                             start_position += Convert.ToInt32(value);
                             value = null;
                             break;
-                        // Hard-clipped bases are not in the read, so only the pending count is
-                        // dropped.
+                        // Hard-clipped and padding bases are not in the read, so only the pending
+                        // count is dropped.
                         case 'H':
+                        case 'P':
                             value = null;
                             break;
                         default:
@@ -319,7 +330,7 @@ namespace PhenoToGeno_Browser
             select_chromosome = selected_chromosome_bam;
             if (select_chromosome.Equals("X")) select_chromosome = "23";
             else if (select_chromosome.Equals("Y")) select_chromosome = "24";
-            center = Form_main.chr_size[int.Parse(select_chromosome)];
+            center = Form_main.chr_size[int.Parse(select_chromosome)] / 2;
             foreach (Control item in tableLayoutPanel_Main.Controls)
                 item.Enabled = true; 
             trackbar_max();
@@ -375,7 +386,8 @@ namespace PhenoToGeno_Browser
                                 points = new PointF[] { new PointF(end, 0), new PointF(start, 5), new PointF(end, 9) };
                             }
                             centro = !centro;
-                            gp.FillPolygon(new SolidBrush(Color.Red), points);
+                            using (SolidBrush red = new SolidBrush(Color.Red))
+                                gp.FillPolygon(red, points);
                             continue;
                         }
                     case "gvar":
@@ -410,10 +422,17 @@ namespace PhenoToGeno_Browser
                 gp.DrawRectangle(pen, rect);
             }
 
+            gp.Dispose();
             gp = Graphics.FromImage(result_cytoband);
             gp.DrawImage(result_cytoband, new PointF());
+            gp.Dispose();
+            pen.Dispose();
+            brush.Dispose();
 
+            Image old = pictureBox_cytoband.Image;
             pictureBox_cytoband.Image = result_cytoband;
+            if (old != null)
+                old.Dispose();
         }
 
         private void CytoBandArea()
@@ -427,7 +446,9 @@ namespace PhenoToGeno_Browser
             // lost at the next repaint.
             pictureBox_cytoband.Refresh();
             Graphics gp = pictureBox_cytoband.CreateGraphics();
-            gp.DrawRectangle(new Pen(Color.Red, 3), new Rectangle(start, 0, (end), 10));
+            using (Pen red = new Pen(Color.Red, 3))
+                gp.DrawRectangle(red, new Rectangle(start, 0, (end), 10));
+            gp.Dispose();
         }
 
         private void TrackBar_ValueChanged(object sender, EventArgs e)
@@ -476,6 +497,8 @@ namespace PhenoToGeno_Browser
             {
                 bamfile_start_position = position - 500000;
                 bamfile_end_position = position + 500000;
+                if (bamfile_start_position < 0)
+                    bamfile_start_position = 0;
                 ref_seek(selected_chromosome_bam, bamfile_start_position, bamfile_end_position);
             }
         }
@@ -582,12 +605,18 @@ namespace PhenoToGeno_Browser
                     MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand(query, conn);
                     cmd.Parameters.AddWithValue("@name2", (textBox_position.Text.ToString()).ToUpper());
                     MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
-                    if(!reader.Read()) return;
+                    if(!reader.Read())
+                    {
+                        conn.Close();
+                        return;
+                    }
                     // The chromosome changes only if this value matches a list item such as
                     // "chr7".
                     comboBox_chr.SelectedItem = reader[1].ToString();
                     textBox_position.Text = reader[0].ToString();
                     output = int.Parse(reader[0].ToString());
+                    reader.Close();
+                    conn.Close();
                 }
                 center = output;
                 // Assigning the value the slider already has raises no ValueChanged, so at zoom 17

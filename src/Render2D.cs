@@ -85,7 +85,7 @@ namespace PhenoToGeno_Browser
                         if (GenomeViewer.ref_buffer == null || !letters)
                             break;
                         // ref_buffer starts at the 500,000-base row that ref_seek fetched first.
-                        int first = (Math.Max(start, 0) - Form_main.interval) / 500000 * 500000;
+                        int first = (start - Form_main.interval) / 500000 * 500000;
                         for (int c = position; c <= position + panel_length; c++)
                         {
                             int p = c - 1 - first;

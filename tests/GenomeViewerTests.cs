@@ -13,6 +13,15 @@ using Xunit;
 public class GenomeViewerTests : IDisposable
 {
     const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+    static readonly string connection_string = Form_main.connection_string;
+
+    /// <summary>
+    /// Leaves one pooled connection, so a connection that is not handed back stops the next one.
+    /// </summary>
+    static void one_connection()
+    {
+        Form_main.connection_string = connection_string + ";Max Pool Size=1;Connection Timeout=2";
+    }
 
     static GenomeViewer open(Form_main main)
     {
@@ -61,6 +70,7 @@ public class GenomeViewerTests : IDisposable
 
     public void Dispose()
     {
+        Form_main.connection_string = connection_string;
         foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToList())
             form.Close();
     }
@@ -79,6 +89,11 @@ public class GenomeViewerTests : IDisposable
         Assert.NotNull(((PictureBox)get(viewer, "pictureBox_cytoband")).Image);
         Assert.True(((TextBox)get(viewer, "textBox_position")).Enabled);
         Assert.Equal(5112, get(viewer, "position"));
+        Assert.Equal(0, GenomeViewer.bamfile_start_position);
+
+        // A second SNP at full zoom moves the view there.
+        viewer.call(new Form_main.gene_list_tag_add { chrom = "7" }, 5300);
+        Assert.Equal(5300 - (int)get(viewer, "panel_length") / 2, get(viewer, "position"));
 
         // The button opens no second viewer while one is open.
         invoke(main, "button_viewer_Click", null, EventArgs.Empty);
@@ -111,6 +126,14 @@ public class GenomeViewerTests : IDisposable
         foreach (Sequence_info a in GenomeViewer.s_info)
             Assert.DoesNotContain(GenomeViewer.s_info, b => b != a && b.y == a.y && b.Pos <= a.RefEndPos && a.Pos <= b.RefEndPos);
         Assert.Equal(GenomeViewer.s_info.Max(r => r.y) + 1, GenomeViewer.read_depth);
+
+        // A skipped region reads as a deletion; = and X align as M does.
+        Assert.Equal("<" + reference(6001, 10) + new string('-', 100) + reference(6111, 10) + ">", new string(read("spl1").Sequence));
+        Assert.Equal("<" + reference(6201, 10) + "T" + reference(6212, 9) + ">", new string(read("eq1").Sequence));
+
+        one_connection();
+        GenomeViewer.ref_seek("7", 0, 505130);
+        GenomeViewer.ref_seek("7", 0, 505130);
     }
 
     [Fact]
@@ -144,6 +167,9 @@ public class GenomeViewerTests : IDisposable
     {
         GenomeViewer viewer = open_at_snp();
         TextBox box = (TextBox)get(viewer, "textBox_position");
+        one_connection();
+        box.Text = "nosuchgene";
+        invoke(viewer, "textBox_position_KeyDown", box, new KeyEventArgs(Keys.Return));
         box.Text = "genex";
         invoke(viewer, "textBox_position_KeyDown", box, new KeyEventArgs(Keys.Return));
         Assert.Equal("23", GenomeViewer.select_chromosome);
