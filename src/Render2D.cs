@@ -61,10 +61,10 @@ namespace PhenoToGeno_Browser
                         }
                         break;
                     case 'c':
-                        // Depth over the view, each loaded read counted once. Views wider than a
+                        // Depth over the view from the reads of the last load. Views wider than a
                         // loaded window keep only its first million bases.
                         int[] cov = new int[Math.Min(panel_length, 1000000) + 1];
-                        foreach (Sequence_info read in GenomeViewer.s_info.Distinct())
+                        foreach (Sequence_info read in GenomeViewer.s_info)
                         {
                             if (read.Chr != chromosome)
                                 continue;
