@@ -15,7 +15,7 @@ namespace PhenoToGeno_Browser
     {
         //gene table과 sequence table 이름
         public static string reference_table = "hg19_refGene";
-        public static string reference_sequnce_table = "hg19_sequence";
+        public static string reference_sequence_table = "hg19_sequence";
         /// <summary>
         /// Bases ref_seek adds either side of a window when it fetches reference rows.
         /// </summary>

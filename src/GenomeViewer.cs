@@ -141,22 +141,22 @@ namespace PhenoToGeno_Browser
                 
             // Each countChr step is taken as 500,000 bases, numbered from 1. With X = 100,000 and
             // txStart = 1,200,000, the first row fetched is 1,100,000 / 500,000 + 1 = 3.
-            int refenrece_start = (txStart - X) / 500000 + 1;
-            int referecen_end = (txEnd + X) / 500000 + 1;
+            int reference_start = (txStart - X) / 500000 + 1;
+            int reference_end = (txEnd + X) / 500000 + 1;
             
 
             MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Form_main.connection_string);
             conn.Open();
 
-            string query = "select sequence from " + Form_main.reference_sequnce_table + " where chrom = @chrom and countChr >= @countStart and countChr <= @countEnd;";
+            string query = "select sequence from " + Form_main.reference_sequence_table + " where chrom = @chrom and countChr >= @countStart and countChr <= @countEnd;";
             
             
             MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand(query, conn);
             // The sequence table is queried with a "chr" prefix, while the alignment file is read
             // with the bare name in selected_chromosome_bam.
             cmd.Parameters.AddWithValue("@chrom", "chr" + selected_chromosome_bam);
-            cmd.Parameters.AddWithValue("@countStart", refenrece_start);
-            cmd.Parameters.AddWithValue("@countEnd", referecen_end);
+            cmd.Parameters.AddWithValue("@countStart", reference_start);
+            cmd.Parameters.AddWithValue("@countEnd", reference_end);
 
             MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
             StringBuilder builder = new StringBuilder();
