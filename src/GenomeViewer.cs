@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using Bio.IO.BAM;
 
 namespace PhenoToGeno_Browser
 {
@@ -123,8 +124,7 @@ namespace PhenoToGeno_Browser
         {
             List<int> pos = new List<int>(); //The mapped position of the first letter in the sequence.  (0-based)   system 검색
 
-                int X = Form_main.interval;
-                int start = 0, end = 0;
+                int start = 0;
 
                 select_chromosome = selected_chromosome_bam = chr;
 
@@ -135,14 +135,12 @@ namespace PhenoToGeno_Browser
                 if (start < 0)
                 {
                     txStart = 0;
-                    start = 0;
                 }
-                end = txEnd + 500000;
                 
-            // Each countChr step is taken as 500,000 bases, numbered from 1. With X = 100,000 and
-            // txStart = 1,200,000, the first row fetched is 1,100,000 / 500,000 + 1 = 3.
-            int reference_start = (txStart - X) / 500000 + 1;
-            int reference_end = (txEnd + X) / 500000 + 1;
+            // Each countChr step is taken as 500,000 bases, numbered from 1. With an interval of
+            // 100,000 and txStart = 1,200,000, the first row fetched is 1,100,000 / 500,000 + 1 = 3.
+            int reference_start = (txStart - Form_main.interval) / 500000 + 1;
+            int reference_end = (txEnd + Form_main.interval) / 500000 + 1;
             
 
             MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Form_main.connection_string);
@@ -171,9 +169,8 @@ namespace PhenoToGeno_Browser
             Bio.IO.BAM.BAMParser parser = new Bio.IO.BAM.BAMParser();
             // s_info holds this load alone, with the rows it packs.
             s_info.Clear();
-            pos = new System.Collections.Generic.List<int>();
 
-            Bio.IO.SAM.SequenceAlignmentMap sam = Bio.IO.BAM.BAMParserExtensions.ParseRange(parser, bamList.GetFile_name(), selected_chromosome_bam, txStart, txEnd);
+            Bio.IO.SAM.SequenceAlignmentMap sam = parser.ParseRange(bamList.GetFile_name(), selected_chromosome_bam, txStart, txEnd);
 
             for (int b = 0; b < sam.QuerySequences.Count; b++)
             {
@@ -190,10 +187,9 @@ namespace PhenoToGeno_Browser
                 s_temp.QName = sam.QuerySequences[b].QName;
                 s_temp.MapQ = sam.QuerySequences[b].MapQ;
                 s_temp.ISize = sam.QuerySequences[b].ISize;
-                // str keeps the raw read bases for the CIGAR walk; Sequence is replaced once the
-                // walk ends.
-                char[] str = s_temp.Sequence = sam.QuerySequences[b].Sequences[0].Select(a => (char)a).ToArray();
-                string cigar = sam.QuerySequences[b].CIGAR.ToString();
+                // The raw read bases, which the CIGAR walk turns into the aligned Sequence.
+                char[] read_bases = sam.QuerySequences[b].Sequences[0].Select(a => (char)a).ToArray();
+                string cigar = sam.QuerySequences[b].CIGAR;
 
                 StringBuilder sb = new StringBuilder();
 
@@ -216,15 +212,15 @@ namespace PhenoToGeno_Browser
                         case '=':
                         case 'X':
                             for (int a = start_position; a < Convert.ToInt32(value) + start_position; a++)
-                                sb.Append(str[a]);
+                                sb.Append(read_bases[a]);
                             start_position += Convert.ToInt32(value);
                             origin += Convert.ToInt32(value);
                             value = null;
                             break;
                         case 'I':
                             StringBuilder insert = new StringBuilder();
-                            for (int a = (start_position); a < Convert.ToInt32(value) + start_position; a++)
-                                insert.Append(str[a]);
+                            for (int a = start_position; a < Convert.ToInt32(value) + start_position; a++)
+                                insert.Append(read_bases[a]);
                             insertSeq.Add(insert.ToString());
                             insert_start.Add(origin);
                             start_position += Convert.ToInt32(value);
