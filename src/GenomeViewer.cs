@@ -122,7 +122,7 @@ namespace PhenoToGeno_Browser
 
         public static void ref_seek(string chr, int txStart, int txEnd)
         {
-            List<int> pos = new List<int>(); //The mapped position of the first letter in the sequence.  (0-based)   system 검색
+            List<int> row_end = new List<int>(); // RefEndPos of the last read placed on each row
 
                 int start = 0;
 
@@ -266,21 +266,20 @@ namespace PhenoToGeno_Browser
                 s_temp.x = s_temp.Pos;
 
 
-                // Rows are packed greedily. pos[i] is the RefEndPos of the last read placed on row
-                // i, and a read takes the first row whose end lies strictly before its Pos. A new
-                // row opens when none fits, and y is the chosen row.
-                for (int i = 0; i <= pos.Count; i++)
+                // Rows are packed greedily: a read takes the first row whose row_end lies strictly
+                // before its Pos. A new row opens when none fits, and y is the chosen row.
+                for (int i = 0; i <= row_end.Count; i++)
                 {
-                    if (pos.Count == i)
+                    if (row_end.Count == i)
                     {
-                        pos.Add(s_temp.RefEndPos);
+                        row_end.Add(s_temp.RefEndPos);
                         s_temp.y = i;
                         break;
                     }
 
-                    if (pos[i] < s_temp.Pos)
+                    if (row_end[i] < s_temp.Pos)
                     {
-                        pos[i] = s_temp.RefEndPos;
+                        row_end[i] = s_temp.RefEndPos;
                         s_temp.y = i;
                         break;
                     }
@@ -293,7 +292,7 @@ namespace PhenoToGeno_Browser
             }
             bamList.Distinct();
             // read_depth is the number of rows opened by this load.
-            read_depth = pos.Count;
+            read_depth = row_end.Count;
         }
 
         void trackbar_max()
