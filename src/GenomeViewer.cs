@@ -54,7 +54,7 @@ namespace PhenoToGeno_Browser
         /// <summary>
         /// Base under the cursor at the last drag step.
         /// </summary>
-        int temp;
+        int drag_base;
 
         Form_main mainForm = null;
 
@@ -298,17 +298,17 @@ namespace PhenoToGeno_Browser
         void trackbar_max()
         {
             level = 1;
-            int temp = Form_main.chr_size[int.Parse(select_chromosome)];
+            int length = Form_main.chr_size[int.Parse(select_chromosome)];
             width_scale = 0;
 
             // Counts halvings of the chromosome size until it is 100 or less, and width_scale
             // counts the halvings that end below 100,000. For 250,000,000 bases, level ends at 23
             // and width_scale at 11, so the last slider step shows about 30 bases.
-            while (temp > 100)
+            while (length > 100)
             {
-                temp = (int)(temp *0.5);
+                length = (int)(length *0.5);
                 ++level;
-                if (temp < 100000)
+                if (length < 100000)
                     ++width_scale;
             }
 
@@ -506,10 +506,10 @@ namespace PhenoToGeno_Browser
                 // dragging, position shifts by the change in that base so the base grabbed at
                 // mouse down stays under the cursor. At 1 base per pixel, a 10-pixel drag to the
                 // right moves the view start back 10 bases.
-                if ((int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length)) != temp)
+                if ((int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length)) != drag_base)
                 {
-                    reposition(position - ((int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length)) - temp));
-                    temp = (int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length));
+                    reposition(position - ((int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length)) - drag_base));
+                    drag_base = (int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length));
                 }
                 draw();
             }
@@ -535,20 +535,18 @@ namespace PhenoToGeno_Browser
 
                 if (mouseY_info.Count() > 0)
                 {
-                    // Inside this block temp and position are locals that hide the fields of the
-                    // same name.
-                    string temp = "read Name : " + mouseY_info.Last<Sequence_info>().QName + "\nStart/End : " + (mouseY_info.Last<Sequence_info>().Pos + 1).ToString() + " / " + (mouseY_info.Last<Sequence_info>().RefEndPos - 1).ToString();
+                    string tooltip = "read Name : " + mouseY_info.Last<Sequence_info>().QName + "\nStart/End : " + (mouseY_info.Last<Sequence_info>().Pos + 1).ToString() + " / " + (mouseY_info.Last<Sequence_info>().RefEndPos - 1).ToString();
                     for (int i = 0; i < mouseY_info.Last<Sequence_info>().Insert_pos.Count; i++)
                     {
-                        int position = mouseY_info.Last<Sequence_info>().Insert_pos[i] + mouseY_info.Last<Sequence_info>().Pos + 1;
+                        int insert_position = mouseY_info.Last<Sequence_info>().Insert_pos[i] + mouseY_info.Last<Sequence_info>().Pos + 1;
                         // An insertion is listed only when the cursor lies within 0.1 base of Pos
                         // + Insert_pos + 1.
-                        if (mouse_x > (position - 0.1) && mouse_x < (position + 0.1))
+                        if (mouse_x > (insert_position - 0.1) && mouse_x < (insert_position + 0.1))
                         {
-                            temp += "\nInsertion : " + mouseY_info.Last<Sequence_info>().Insert_seq[i];
+                            tooltip += "\nInsertion : " + mouseY_info.Last<Sequence_info>().Insert_seq[i];
                         }
                     }
-                    toolTip_Comment.SetToolTip(pictureBox_Read, temp);
+                    toolTip_Comment.SetToolTip(pictureBox_Read, tooltip);
                 }
                 else
                     toolTip_Comment.RemoveAll();
@@ -559,8 +557,8 @@ namespace PhenoToGeno_Browser
         {
             mousing = true;
             point = new Point(e.X, e.Y);
-            // temp records the base under the cursor at the press, the anchor for dragging.
-            temp = (int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length));
+            // drag_base records the base under the cursor at the press, the anchor for dragging.
+            drag_base = (int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length));
         }
 
         private void pictureBox_Read_MouseUp(object sender, MouseEventArgs e)
