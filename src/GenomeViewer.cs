@@ -346,7 +346,7 @@ namespace PhenoToGeno_Browser
             rect.Y = 0;
             rect.Height = 9;
 
-            string[] split = new string[6];
+            string[] split;
             int start = 0, end = 0;
             bool centro = true;
 
@@ -371,7 +371,7 @@ namespace PhenoToGeno_Browser
                     // points right and the second left.
                     case "acen":
                         {
-                            PointF[] points = new PointF[3];
+                            PointF[] points;
                             if (centro)
                             {
                                 points = new PointF[] { new PointF(start, 0), new PointF(end, 5), new PointF(start, 9) };
@@ -535,15 +535,15 @@ namespace PhenoToGeno_Browser
 
                 if (mouseY_info.Count() > 0)
                 {
-                    string tooltip = "read Name : " + mouseY_info.Last<Sequence_info>().QName + "\nStart/End : " + (mouseY_info.Last<Sequence_info>().Pos + 1).ToString() + " / " + (mouseY_info.Last<Sequence_info>().RefEndPos - 1).ToString();
-                    for (int i = 0; i < mouseY_info.Last<Sequence_info>().Insert_pos.Count; i++)
+                    string tooltip = "read Name : " + mouseY_info.Last().QName + "\nStart/End : " + (mouseY_info.Last().Pos + 1).ToString() + " / " + (mouseY_info.Last().RefEndPos - 1).ToString();
+                    for (int i = 0; i < mouseY_info.Last().Insert_pos.Count; i++)
                     {
-                        int insert_position = mouseY_info.Last<Sequence_info>().Insert_pos[i] + mouseY_info.Last<Sequence_info>().Pos + 1;
+                        int insert_position = mouseY_info.Last().Insert_pos[i] + mouseY_info.Last().Pos + 1;
                         // An insertion is listed only when the cursor lies within 0.1 base of Pos
                         // + Insert_pos + 1.
                         if (mouse_x > (insert_position - 0.1) && mouse_x < (insert_position + 0.1))
                         {
-                            tooltip += "\nInsertion : " + mouseY_info.Last<Sequence_info>().Insert_seq[i];
+                            tooltip += "\nInsertion : " + mouseY_info.Last().Insert_seq[i];
                         }
                     }
                     toolTip_Comment.SetToolTip(pictureBox_Read, tooltip);
@@ -589,14 +589,14 @@ namespace PhenoToGeno_Browser
                 // Commas are stripped so positions shown with "n0" formatting can be typed back.
                 // Any other text is looked up upper-cased as a gene symbol, and the first row
                 // gives chromosome and start.
-                if (!int.TryParse(textBox_position.Text.Replace(",", "").ToString(), out output))
+                if (!int.TryParse(textBox_position.Text.Replace(",", ""), out output))
                 {
                     MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Form_main.connection_string);
                     conn.Open();
 
                     string query = "select txStart, chrom from " + Form_main.reference_table + " where name2=@name2;";
                     MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand(query, conn);
-                    cmd.Parameters.AddWithValue("@name2", (textBox_position.Text.ToString()).ToUpper());
+                    cmd.Parameters.AddWithValue("@name2", textBox_position.Text.ToUpper());
                     MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
                     if(!reader.Read())
                     {
@@ -657,10 +657,10 @@ namespace PhenoToGeno_Browser
             IEnumerable<RefGene_info> mouse_info = Form_main.refgene_info.Where(gene => gene.txStart <= mouse_x && gene.txEnd >= mouse_x && gene.chrom.Equals(select_chromosome)).OrderBy(gene => gene.txEnd);
             // Gene rows are hit-tested 30 pixels apart within 4 pixels of ((y - exome_wheel) * 3 +
             // 1) * 10, so row 1 with exome_wheel 0 matches y 36 to 44.
-            IEnumerable<RefGene_info> mouseY_info = mouse_info.Where(gene => ((gene.y - (exome_wheel)) * 3 + 1) * 10 - 4 <= e.Y && ((gene.y - (exome_wheel)) * 3 + 1) * 10 + 4 >= e.Y);
+            IEnumerable<RefGene_info> mouseY_info = mouse_info.Where(gene => ((gene.y - exome_wheel) * 3 + 1) * 10 - 4 <= e.Y && ((gene.y - exome_wheel) * 3 + 1) * 10 + 4 >= e.Y);
 
             if (mouseY_info.Count() > 0)
-                toolTip_Comment.SetToolTip(pictureBox_Gene, "Transcript Name : " + mouseY_info.Last<RefGene_info>().name + "\nStart/End : " + (mouseY_info.Last<RefGene_info>().txStart + 1).ToString() + " / " + (mouseY_info.Last<RefGene_info>().txEnd).ToString());
+                toolTip_Comment.SetToolTip(pictureBox_Gene, "Transcript Name : " + mouseY_info.Last().name + "\nStart/End : " + (mouseY_info.Last().txStart + 1).ToString() + " / " + mouseY_info.Last().txEnd.ToString());
             else
                 toolTip_Comment.RemoveAll();
             }
@@ -699,7 +699,7 @@ namespace PhenoToGeno_Browser
 
         private void PictureBox_cytoband_MouseClick(object sender, MouseEventArgs e)
         {
-            reposition((int)(Form_main.chr_size[int.Parse(select_chromosome)] * (double)e.X / (this.pictureBox_cytoband.Width)));
+            reposition((int)(Form_main.chr_size[int.Parse(select_chromosome)] * (double)e.X / this.pictureBox_cytoband.Width));
 
             draw();
         }
@@ -726,7 +726,6 @@ namespace PhenoToGeno_Browser
 
         private void pictureBox_Gene_Mouse_Wheel(object sender, MouseEventArgs e)
         {
-            RenderTarget_RefGeneinfo.GetRefGeneinfo_y_depth();
             int maximum = RenderTarget_RefGeneinfo.GetRefGeneinfo_y_depth();
             if (e.Delta > 0)
             {
