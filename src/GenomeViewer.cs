@@ -569,10 +569,10 @@ namespace PhenoToGeno_Browser
         private void draw()
         {
             CytoBandArea();
-            renderText2D.Draw_tmp(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
-            renderText2D.Draw_tmp(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'c');
-            renderText2D.Draw_tmp(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'r');
-            renderText2D.Draw_tmp(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
+            renderText2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
+            renderText2D.Draw_track(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'c');
+            renderText2D.Draw_track(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'r');
+            renderText2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
         }
 
 
@@ -720,7 +720,7 @@ namespace PhenoToGeno_Browser
                     if (wheel < maximum-1)
                         ++wheel;
                 }
-                renderText2D.Draw_tmp(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'b');
+                renderText2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'b');
             }
         }
 
@@ -738,7 +738,7 @@ namespace PhenoToGeno_Browser
                 if (exome_wheel < maximum - 1)
                     ++exome_wheel;
             }
-            renderText2D.Draw_tmp(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'a');
+            renderText2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'a');
 
 
         }
@@ -748,7 +748,7 @@ namespace PhenoToGeno_Browser
             // Nothing is drawn until a chromosome is chosen.
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_tmp(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'r');
+                renderText2D.Draw_track(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'r');
 
             }
         }
@@ -757,7 +757,7 @@ namespace PhenoToGeno_Browser
         {
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_tmp(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
+                renderText2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
             }
         }
 
@@ -765,7 +765,7 @@ namespace PhenoToGeno_Browser
         {
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_tmp(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
+                renderText2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
             }
         }
 
@@ -773,7 +773,7 @@ namespace PhenoToGeno_Browser
         {
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_tmp(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'c');
+                renderText2D.Draw_track(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'c');
             }
         }
 

@@ -24,7 +24,7 @@ namespace PhenoToGeno_Browser
         /// kind: 'b' reads, 'c' coverage, 'r' reference, 'a' genes. start is the start of the
         /// window ref_seek loaded.
         /// </summary>
-        public void Draw_tmp(ref RenderTarget target, int position, string chromosome, int start, int end, char kind)
+        public void Draw_track(ref RenderTarget target, int position, string chromosome, int start, int end, char kind)
         {
             RenderTarget t = target;
             int panel_length = (int)(Form_main.chr_size[int.Parse(GenomeViewer.select_chromosome)] * Math.Pow(0.5, GenomeViewer.scale));
