@@ -12,8 +12,8 @@ namespace PhenoToGeno_Browser
 {
     public partial class GenomeViewer : Form
     {
-        //Direct2D renderText2D 
-        private static Render2D renderText2D = new Render2D();
+        //Direct2D render2D 
+        private static Render2D render2D = new Render2D();
 
         //BAM 파일 read 정보 List
         public static List<Sequence_info> s_info = new List<Sequence_info>();
@@ -81,10 +81,10 @@ namespace PhenoToGeno_Browser
             mainForm = form_main;
             // Only the read target is given the alignment file name; ref_seek reads it back from
             // there.
-            bamList = new RenderTarget(mainForm.bam_file.FileName, pictureBox_Read.Handle, pictureBox_Read.Width, pictureBox_Read.Height, ref renderText2D.GetD2DFact());
-            coverage = new RenderTarget(pictureBox_Coverage.Handle, pictureBox_Coverage.Width, pictureBox_Coverage.Height, ref renderText2D.GetD2DFact());
-            RenderTarget_RefGeneinfo = new RenderTarget(pictureBox_Gene.Handle, pictureBox_Gene.Width, pictureBox_Gene.Height, ref renderText2D.GetD2DFact());
-            refList = new RenderTarget(pictureBox_Reference.Handle, pictureBox_Reference.Width, pictureBox_Reference.Height, ref renderText2D.GetD2DFact());
+            bamList = new RenderTarget(mainForm.bam_file.FileName, pictureBox_Read.Handle, pictureBox_Read.Width, pictureBox_Read.Height, ref render2D.GetD2DFact());
+            coverage = new RenderTarget(pictureBox_Coverage.Handle, pictureBox_Coverage.Width, pictureBox_Coverage.Height, ref render2D.GetD2DFact());
+            RenderTarget_RefGeneinfo = new RenderTarget(pictureBox_Gene.Handle, pictureBox_Gene.Width, pictureBox_Gene.Height, ref render2D.GetD2DFact());
+            refList = new RenderTarget(pictureBox_Reference.Handle, pictureBox_Reference.Width, pictureBox_Reference.Height, ref render2D.GetD2DFact());
           
             comboBox_ref.Text = Form_main.reference_table;
             select_chromosome = null;
@@ -569,10 +569,10 @@ namespace PhenoToGeno_Browser
         private void draw()
         {
             CytoBandArea();
-            renderText2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
-            renderText2D.Draw_track(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'c');
-            renderText2D.Draw_track(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'r');
-            renderText2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
+            render2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
+            render2D.Draw_track(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'c');
+            render2D.Draw_track(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'r');
+            render2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
         }
 
 
@@ -720,7 +720,7 @@ namespace PhenoToGeno_Browser
                     if (wheel < maximum-1)
                         ++wheel;
                 }
-                renderText2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'b');
+                render2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'b');
             }
         }
 
@@ -738,7 +738,7 @@ namespace PhenoToGeno_Browser
                 if (exome_wheel < maximum - 1)
                     ++exome_wheel;
             }
-            renderText2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'a');
+            render2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position,'a');
 
 
         }
@@ -748,7 +748,7 @@ namespace PhenoToGeno_Browser
             // Nothing is drawn until a chromosome is chosen.
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_track(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'r');
+                render2D.Draw_track(ref refList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'r');
 
             }
         }
@@ -757,7 +757,7 @@ namespace PhenoToGeno_Browser
         {
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
+                render2D.Draw_track(ref bamList, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'b');
             }
         }
 
@@ -765,7 +765,7 @@ namespace PhenoToGeno_Browser
         {
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
+                render2D.Draw_track(ref RenderTarget_RefGeneinfo, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'a');
             }
         }
 
@@ -773,7 +773,7 @@ namespace PhenoToGeno_Browser
         {
             if (selected_chromosome_bam != null)
             {
-                renderText2D.Draw_track(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'c');
+                render2D.Draw_track(ref coverage, position, selected_chromosome_bam, bamfile_start_position, bamfile_end_position, 'c');
             }
         }
 
