@@ -74,9 +74,8 @@ namespace PhenoToGeno_Browser
 
         public override int GetHashCode()
         {
-           // The format has three placeholders, so exonCount never enters the hash. Records that
-           // are equal still hash alike.
-           return String.Format("{0}|{1}|{2}",this.name,this.name2,this.chrom,this.exonCount).GetHashCode();
+           // exonCount is left out of the hash; records that are equal still hash alike.
+           return String.Format("{0}|{1}|{2}",this.name,this.name2,this.chrom).GetHashCode();
         }
 
         public override string ToString()
