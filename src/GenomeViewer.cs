@@ -50,7 +50,6 @@ namespace PhenoToGeno_Browser
         public static int level = 1, scale = 0, width_scale = 0;
 
         //panel Mouse 드래근 구현
-        Point point;
         /// <summary>
         /// Base under the cursor at the last drag step.
         /// </summary>
@@ -556,7 +555,6 @@ namespace PhenoToGeno_Browser
         private void pictureBox_Read_MouseDown(object sender, MouseEventArgs e)
         {
             mousing = true;
-            point = new Point(e.X, e.Y);
             // drag_base records the base under the cursor at the press, the anchor for dragging.
             drag_base = (int)(position + (double)e.X / (pictureBox_Read.Width / (double)panel_length));
         }
